@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CollidersScript : MonoBehaviour {
+	public static bool gameOver;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class General : MonoBehaviour {
+	public static int positionPlayerCar;
+}
