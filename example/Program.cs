@@ -22,7 +22,7 @@ class Program {
 	}
 
 	static void Send (string message) {
-		foreach (GameObject gameObject in scene.ToArray ()) {
+		foreach (GameObject gameObject in scene) {
 			if (gameObject.activeSelf)
 				gameObject.SendMessage (message);
 		}

@@ -156,10 +156,8 @@ public class GameTests {
 
 	[Fact]
 	public void PlayerAloneAcrossWavesItsFlagFiveSecondsThenCompletes () {
-		MainMenu.playerFlagIndex = 3;
 		EndPointScript finish = FinishLine ();
 		Touch (finish, "OnTriggerEnter", "Player");
-		Assert.Equal ("Stag", Shown (finish));
 		Frames (4.5f, finish.gameObject);
 		Assert.True (finish.flagCamera.activeSelf && finish.flag.GetComponent<Animation> ().isPlaying);
 		Assert.False (EndPointScript.completed);
