@@ -155,10 +155,12 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void PlayerAloneAcrossWavesItsFlagFiveSecondsThenCompletes () {
+	public void PlayerFirstAcrossWavesItsFlagFiveSecondsThenCompletesThoughAnEnemyFollows () {
 		EndPointScript finish = FinishLine ();
 		Touch (finish, "OnTriggerEnter", "Player");
-		Frames (4.5f, finish.gameObject);
+		Frames (1, finish.gameObject);
+		Touch (finish, "OnTriggerEnter", "EnemyCar1");
+		Frames (3.5f, finish.gameObject);
 		Assert.True (finish.flagCamera.activeSelf && finish.flag.GetComponent<Animation> ().isPlaying);
 		Assert.False (EndPointScript.completed);
 		Frames (0.5f, finish.gameObject);

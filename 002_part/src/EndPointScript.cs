@@ -16,6 +16,7 @@ public class EndPointScript : MonoBehaviour {
 	bool first;
 	public static bool completed;
 	int counter;
+	int place;
 	// Use this for initialization
 	void Start () {
 		counter = 0;
@@ -41,7 +42,7 @@ public class EndPointScript : MonoBehaviour {
 
 			if (timer <= 0) {
 				flagCamera.SetActive (false);
-				if (counter == 1) {
+				if (place == 1) {
 					completed = true;
 
 				} else {
@@ -122,7 +123,7 @@ public class EndPointScript : MonoBehaviour {
 					first = true;
 				}
 				reached = true;
-				counter++;
+				place = ++counter;
 		}
 
 		if (col.gameObject.tag == "EnemyCar1") {
