@@ -23,7 +23,7 @@ public class GameTests {
 
 	static void Frames (float seconds, params GameObject[] objects) {
 		Time.unscaledDeltaTime = 0.5f;
-		for (float time = 0; time < seconds; time += 0.5f) {
+		for (float time = 0; time < seconds; time += Time.unscaledDeltaTime) {
 			foreach (GameObject gameObject in objects)
 				gameObject.SendMessage ("Update");
 		}
